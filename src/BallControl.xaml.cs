@@ -27,6 +27,7 @@ namespace SilverlightBalls
             
             scale.ScaleX = radius / 26;
             scale.ScaleY = radius / 26;
+            RenderTransform = scale;
         }
     }
 }

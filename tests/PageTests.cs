@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 using SilverlightBalls;
 using Xunit;
 
@@ -79,5 +80,23 @@ public class PageTests
 
         Assert.Equal(64, before.Count);
         assertAllMoved(before, page);
+    }
+
+    [Fact]
+    public void ResizedBallsAreScaledToTheirRadius()
+    {
+        Page page = start();
+        try
+        {
+            page.startN(64, true);
+
+            Assert.Equal(13, Model.ballRadius);
+            Assert.All(balls(page), b => Assert.Equal((0.5, 0.5),
+                (((ScaleTransform)b.RenderTransform).ScaleX, ((ScaleTransform)b.RenderTransform).ScaleY)));
+        }
+        finally
+        {
+            Model.ballRadius = 26;
+        }
     }
 }

@@ -25,6 +25,7 @@ namespace System.Windows
 
     public class UIElement : DependencyObject
     {
+        public Transform RenderTransform { get; set; }
     }
 
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
