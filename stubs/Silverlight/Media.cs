@@ -45,7 +45,7 @@ namespace System.Windows.Media.Animation
 
         public void Stop() => _running.Remove(this);
 
-        internal static void frame()
+        internal static void CompleteDue()
         {
             DateTime now = DateTime.Now;
             foreach (Storyboard storyboard in _running.Where(s => s._due <= now).ToList())

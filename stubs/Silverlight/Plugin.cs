@@ -27,7 +27,7 @@ namespace System.Windows
         /// <summary>
         /// Runs one frame: each storyboard that is due completes.
         /// </summary>
-        public static void Frame() => Storyboard.frame();
+        public static void Frame() => Storyboard.CompleteDue();
 
         /// <summary>
         /// "btnStop" clicks that button; "lBxFps 64" selects the item 64 of that combo box.
@@ -69,14 +69,14 @@ namespace System.Windows
                 if (frame % 60 == 0)
                 {
                     screen.WriteLine($"--- {clock.Elapsed.TotalSeconds:0} s");
-                    show(root, null, 0, screen);
+                    Show(root, null, 0, screen);
                 }
                 Thread.Sleep((int)Math.Max(0, frame * 1000 / 60 - clock.ElapsedMilliseconds));
             }
             app.RaiseExit();
         }
 
-        private static void show(UIElement element, UIElement parent, int depth, TextWriter screen)
+        private static void Show(UIElement element, UIElement parent, int depth, TextWriter screen)
         {
             object shows = element switch
             {
@@ -92,7 +92,7 @@ namespace System.Windows
                 : element is UserControl control && control.Content != null ? new List<UIElement> { control.Content }
                 : new List<UIElement>();
             foreach (UIElement child in children)
-                show(child, element, depth + 1, screen);
+                Show(child, element, depth + 1, screen);
         }
     }
 }

@@ -88,10 +88,10 @@ namespace System.Windows
         {
             string[] parts = resourceLocator.OriginalString.TrimStart('/').Split(";component/");
             using IO.Stream stream = Assembly.Load(parts[0]).GetManifestResourceStream(parts[1]);
-            build(XElement.Load(stream), component, component);
+            Build(XElement.Load(stream), component, component);
         }
 
-        private static object build(XElement element, object target, object component)
+        private static object Build(XElement element, object target, object component)
         {
             target ??= Activator.CreateInstance(typeof(Application).Assembly.GetExportedTypes()
                 .First(t => t.Name == element.Name.LocalName));
@@ -106,24 +106,24 @@ namespace System.Windows
                     handler.AddEventHandler(target, Delegate.CreateDelegate(handler.EventHandlerType, component,
                         component.GetType().GetMethod(attribute.Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)));
                 else if (property != null)
-                    property.SetValue(target, convert(attribute.Value, property.PropertyType));
+                    property.SetValue(target, Convert(attribute.Value, property.PropertyType));
             }
             foreach (XElement child in element.Elements())
             {
                 if (child.Name.LocalName.Contains('.'))
                 {
                     foreach (XElement resource in child.Elements())
-                        build(resource, null, component);
+                        Build(resource, null, component);
                 }
                 else if (target is Panel panel)
-                    panel.Children.Add((UIElement)build(child, null, component));
+                    panel.Children.Add((UIElement)Build(child, null, component));
                 else
-                    ((UserControl)target).Content = (UIElement)build(child, null, component);
+                    ((UserControl)target).Content = (UIElement)Build(child, null, component);
             }
             return target;
         }
 
-        private static object convert(string value, Type type)
+        private static object Convert(string value, Type type)
         {
             if (type == typeof(double))
                 return double.Parse(value, CultureInfo.InvariantCulture);
