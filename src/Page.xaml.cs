@@ -140,7 +140,7 @@ namespace SilverlightBalls
             TimeSpan diff = now.Subtract(_lastTime);
             // Frames since the last readout divided by elapsed seconds, e.g. 30 frames over 1.02 s
             // shows 29 fps.
-            int delta = (int)((_frames_count - _last_frame) / (diff.Seconds + diff.Milliseconds / 1000d));
+            int delta = (int)((_frames_count - _last_frame) / diff.TotalSeconds);
 
             fps.Text = delta.ToString() + " fps";
             _last_frame = _frames_count;
