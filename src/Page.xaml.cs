@@ -13,7 +13,7 @@ namespace SilverlightBalls
         /// One entry per ball on the canvas; its length always equals _N after Page_Loaded or
         /// startN.
         /// </summary>
-        private SilverlightBall[] _xbb;
+        private SilverlightBall[] _balls;
 
         private int _N = 16;
         private int _frames_count;
@@ -35,13 +35,13 @@ namespace SilverlightBalls
         {
             InitializeComponent();
 
-            _xbb = new SilverlightBall[_N];
+            _balls = new SilverlightBall[_N];
 
             for (int i = 0; i < _N; i++)
             {
                 BallControl uc = new BallControl();
                 parentCanvas.Children.Add(uc);
-                _xbb[i] = new SilverlightBall(uc);
+                _balls[i] = new SilverlightBall(uc);
             }
             
             // A storyboard of zero duration completes on the next frame, so restarting it from its
@@ -85,7 +85,7 @@ namespace SilverlightBalls
 
         public void startN(int N, bool resize)
 		{
-            // Stopping first keeps the tick handler from touching _xbb while it is replaced.
+            // Stopping first keeps the tick handler from touching _balls while it is replaced.
             if (_is_running)
                 stop();
 
@@ -93,20 +93,20 @@ namespace SilverlightBalls
             // reassigned.
             for (int i = 0; i < _N; i++)
             {
-                parentCanvas.Children.Remove(_xbb[i].getBallControl());
+                parentCanvas.Children.Remove(_balls[i].getBallControl());
             }
 
             if(resize)
                 Model.ballRadius = (float)(4 * 26 / Math.Sqrt(N));
 
             _N = N;
-            _xbb = new SilverlightBall[_N];
+            _balls = new SilverlightBall[_N];
 
             for (int i = 0; i < _N; i++)
             {
                 BallControl uc = new BallControl();
                 parentCanvas.Children.Add(uc);
-                _xbb[i] = new SilverlightBall(uc);
+                _balls[i] = new SilverlightBall(uc);
             }
 
             _is_running = true;
@@ -119,14 +119,14 @@ namespace SilverlightBalls
         {
             _frames_count++;
 
-            foreach (SilverlightBall ball in _xbb)
+            foreach (SilverlightBall ball in _balls)
                 ball.move();
 
             // Each unordered pair is tested once (j starts after i), so 16 balls make 120 tests
             // per frame.
             for (int i = 0; i < _N; i++)
                 for (int j = i + 1; j < _N; j++)
-                    _xbb[i].doCollide(_xbb[j]);
+                    _balls[i].doCollide(_balls[j]);
 
             // Re-arming only while running is what makes stop() effective; without it the tick
             // would continue.
