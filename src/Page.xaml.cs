@@ -22,9 +22,9 @@ namespace SilverlightBalls
         private bool _is_running = true;
 
         /// <summary>
-        /// Ball counts offered in the drop-down; despite the name these are not frame rates.
+        /// Ball counts offered in the drop-down.
         /// </summary>
-        private int[] FpsSource = new int[] { 1, 8, 16, 32, 64, 128 };
+        private int[] BallCountSource = new int[] { 1, 8, 16, 32, 64, 128 };
 
         public Page()
         {
@@ -53,12 +53,12 @@ namespace SilverlightBalls
             fps_timer.Completed += _move_UpdateFPS;
             fps_timer.Begin();
  
-            lBxFps.Items.Clear();
-            lBxFps.ItemsSource = FpsSource;
+            lBxBallCount.Items.Clear();
+            lBxBallCount.ItemsSource = BallCountSource;
 
             // Selecting 16 raises SelectionChanged, which runs startN and rebuilds the balls just
             // created above.
-            lBxFps.SelectedItem = _N;
+            lBxBallCount.SelectedItem = _N;
         }
 
         public void stop()
@@ -160,10 +160,10 @@ namespace SilverlightBalls
             stop();
         }
 
-        private void lBxFps_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void lBxBallCount_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            int selectedFps = (int)lBxFps.SelectedItem;
-            startN(selectedFps, false);
+            int selectedCount = (int)lBxBallCount.SelectedItem;
+            startN(selectedCount, false);
         }
     }
 }

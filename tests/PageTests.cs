@@ -25,8 +25,8 @@ public class PageTests
         Page page = start();
 
         Assert.Equal(16, balls(page).Count);
-        Assert.Equal(new object[] { 1, 8, 16, 32, 64, 128 }, page.lBxFps.Items);
-        Assert.Equal(16, page.lBxFps.SelectedItem);
+        Assert.Equal(new object[] { 1, 8, 16, 32, 64, 128 }, page.lBxBallCount.Items);
+        Assert.Equal(16, page.lBxBallCount.SelectedItem);
     }
 
     [Fact]
@@ -74,7 +74,7 @@ public class PageTests
     {
         Page page = start();
 
-        Plugin.Input(page, "lBxFps 64");
+        Plugin.Input(page, "lBxBallCount 64");
         var before = positions(page);
         Plugin.Frame();
 

@@ -30,7 +30,7 @@ namespace System.Windows
         public static void Frame() => Storyboard.CompleteDue();
 
         /// <summary>
-        /// "btnStop" clicks that button; "lBxFps 64" selects the item 64 of that combo box.
+        /// "btnStop" clicks that button; "lBxBallCount 64" selects the item 64 of that combo box.
         /// </summary>
         public static void Input(UIElement root, string line)
         {
