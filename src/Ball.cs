@@ -67,7 +67,7 @@ namespace SilverlightBalls
 
             // перемещение в случае упруго столкновения 
             {
-                double distanceInt = dx * dx + dy * dy;
+                double distanceSquared = dx * dx + dy * dy;
 
                 // Cheap bounding-box rejection before the squared-distance test.
                 if (Math.Abs(dx) > _d || Math.Abs(dy) > _d)
@@ -75,16 +75,16 @@ namespace SilverlightBalls
                     return false;
                 }
 
-                if (distanceInt > _d2)
+                if (distanceSquared > _d2)
                 {
                     return false;
                 }
 
                 // если направления перемещений разные 
-                double scalarTarget = dvx * dx + dvy * dy;
+                double scalarProduct = dvx * dx + dvy * dy;
                 // A positive dot product of relative velocity and offset means the balls are
                 // already separating, so no impulse is applied.
-                if (scalarTarget > 0)
+                if (scalarProduct > 0)
                 {
                     return false;
                 }
@@ -92,10 +92,10 @@ namespace SilverlightBalls
                 {
                     // Projects the relative velocity onto the line of centres; equal masses swap
                     // that component and keep the tangential parts, conserving momentum.
-                    scalarTarget /= distanceInt;
+                    scalarProduct /= distanceSquared;
 
-                    double vxKoef = dx * scalarTarget;
-                    double vyKoef = dy * scalarTarget;
+                    double vxKoef = dx * scalarProduct;
+                    double vyKoef = dy * scalarProduct;
 
                     _vx -= vxKoef;
                     _vy -= vyKoef;
